@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Samubot : MonoBehaviour {
+
+    public float speed;
+	
+	// Update is called once per frame
+	void Update () {
+        float fake = speed * Time.deltaTime;
+
+        // Moves left in local space, so rotation changes the direction.
+        transform.Translate(Vector2.left * fake);
+	}
+}
