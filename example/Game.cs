@@ -120,8 +120,9 @@ public static class Game
         spawn.CFrontRate = 2.5f;
 
         spawn.cloud = Make("cloud", "cloud", 0, 0);
-        spawn.cloud.AddComponent<Cloud>().clouds = Enumerable.Range(1, 3).Select(i => Make("look " + i, "Untagged", 0, 0, 0, 0, spawn.cloud)).ToArray();
-        foreach (GameObject look in spawn.cloud.GetComponent<Cloud>().clouds) { look.SetActive(false); }
+        GameObject[] looks = Enumerable.Range(1, 3).Select(i => Make("look " + i, "Untagged", 0, 0, 0, 0, spawn.cloud)).ToArray();
+        foreach (GameObject look in looks) { look.SetActive(false); }
+        spawn.cloud.AddComponent<Cloud>().clouds = looks;
 
         GameObject explosion = Make("explosion", "explosion", 0, 0);
         GameObject samubot = Enemy("samubot", explosion);
