@@ -61,8 +61,8 @@ public class Spawner : MonoBehaviour {
             // Integer Random.Range excludes the maximum, so heights run from min to max minus one.
             Instantiate(platform, new Vector3(transform.position.x, Random.Range(TPMinY, TPMaxY), 0), transform.rotation);
             Instantiate(platform, new Vector3(transform.position.x, Random.Range(BPMinY, BPMaxY), 0), transform.rotation);
-            // Each platform pair shortens the enemy delay by 0.01 s; nothing keeps it positive.
-            enemyRate -= 0.01f;
+            // Each platform pair shortens the enemy delay by 0.01 s, down to half a second.
+            if (enemyRate > 0.5f) enemyRate -= 0.01f;
         }
     }
 
