@@ -18,14 +18,14 @@ public class Lasedron : MonoBehaviour {
 
     // Update is called once per frame
     void Update () {
-        float fake = speed * Time.deltaTime;
+        float step = speed * Time.deltaTime;
 
         // Idle drifts up and to the side with the laser off; any other state drifts down with it
         // on.
         if (anim.GetCurrentAnimatorStateInfo(0).IsName("A-Idle"))
         {
             // Setting a Vector2 drops z to 0.
-            transform.position = new Vector2(transform.position.x + fake, transform.position.y + fake);
+            transform.position = new Vector2(transform.position.x + step, transform.position.y + step);
             if (laser.activeSelf)
             {
                 laser.SetActive(false);
@@ -34,7 +34,7 @@ public class Lasedron : MonoBehaviour {
 
         else
         {
-            transform.position = new Vector2(transform.position.x + fake, transform.position.y -  fake);
+            transform.position = new Vector2(transform.position.x + step, transform.position.y -  step);
             if (!laser.activeSelf)
             {
                 laser.SetActive(true);

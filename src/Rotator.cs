@@ -13,7 +13,6 @@ public class Rotator : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         // Scaled by frame time, so speed is in degrees per second.
-        float fake = speed * Time.deltaTime;
-        transform.Rotate(new Vector3(0, 0, fake));
+        transform.Rotate(new Vector3(0, 0, speed * Time.deltaTime));
 	}
 }

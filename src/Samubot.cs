@@ -6,9 +6,7 @@ public class Samubot : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        float fake = speed * Time.deltaTime;
-
         // Moves left in local space, so rotation changes the direction.
-        transform.Translate(Vector2.left * fake);
+        transform.Translate(Vector2.left * speed * Time.deltaTime);
 	}
 }

@@ -7,9 +7,7 @@ public class Shuriken : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        float fake = speed * Time.deltaTime;
-
         // Moves left in local space at speed units per second.
-        transform.Translate(Vector2.left * fake);
+        transform.Translate(Vector2.left * speed * Time.deltaTime);
     }
 }

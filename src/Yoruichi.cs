@@ -13,10 +13,8 @@ public class Yoruichi : MonoBehaviour {
 	void Update () {
         if (!dead)
         {
-            float fake = speed * Time.deltaTime;
-
             // Runs right in local space; the weapon is out only while the screen is touched.
-            transform.Translate(Vector2.right * fake);
+            transform.Translate(Vector2.right * speed * Time.deltaTime);
             weapon.SetActive(Input.touchCount > 0);
         }
 	}
