@@ -40,7 +40,7 @@ public class Menu : MonoBehaviour
         string linkURL = "https://games.example/more";
         string appName = "DashJutsu";
         string captionText = "Free to Play!";
-        string descriptionText = "My highscore is " + highScore + ". Can you do better?";;
+        string descriptionText = "My highscore is " + highScore + ". Can you do better?";
         string pictureURL = string.Empty;
         string redirect_uri = "http://www.facebook.com/";
 
